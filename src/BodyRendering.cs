@@ -1,0 +1,136 @@
+namespace Startron
+{
+    internal class BodyRendering
+    {
+        private static readonly byte[,] stars = GameUtil.GenerateStarField(GameState.screenWidth, GameState.screenHeight);
+
+        public static void Draw()
+        {
+            DrawStars();
+            DrawBody();
+            DrawEntities();
+            DrawUi();
+        }
+
+        private static void DrawStars()
+        {
+            for (short x = 0; x < GameState.screenWidth; x++)
+            {
+                for (short y = 0; y < GameState.screenHeight; y++)
+                {
+                    if (stars[x, y] > 0)
+                    {
+                        int starX = x - GameState.systemPosX;
+                        int starY = y - GameState.systemPosY;
+
+                        while (starX < 0)
+                        {
+                            starX += GameState.screenWidth;
+                        }
+                        while (starX >= GameState.screenWidth)
+                        {
+                            starX -= GameState.screenWidth;
+                        }
+                        while (starY < 0)
+                        {
+                            starY += GameState.screenHeight;
+                        }
+                        while (starY >= GameState.screenHeight)
+                        {
+                            starY -= GameState.screenHeight;
+                        }
+
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', starX, starY);
+                    }
+                }
+            }
+        }
+
+        private static void DrawBody()
+        {
+            int bodyWidth = 0;
+            int bodyHeight = 0;
+            int bodyWidthMid = 0;
+            int bodyHeightMid = 0;
+            switch (GameState.systems[GameState.inSystem].entities[GameState.inEntity].type)
+            {
+                case 1:
+                    bodyWidth = 64;
+                    bodyHeight = 32;
+                    bodyWidthMid = bodyWidth / 2;
+                    bodyHeightMid = bodyHeight / 2;
+                    break;
+                case 2:
+                    bodyWidth = 128;
+                    bodyHeight = 32;
+                    bodyWidthMid = bodyWidth / 2;
+                    bodyHeightMid = bodyHeight / 2;
+                    break;
+                case 3:
+                    bodyWidth = 256;
+                    bodyHeight = 64;
+                    bodyWidthMid = bodyWidth / 2;
+                    bodyHeightMid = bodyHeight / 2;
+                    break;
+                case 7:
+                    bodyWidth = 32;
+                    bodyHeight = 16;
+                    bodyWidthMid = bodyWidth / 2;
+                    bodyHeightMid = bodyHeight / 2;
+                    break;
+                default:
+                    DrawApi.DrawText(Text.GetText("invalid"), (int)GameState.midScreenX, (int)GameState.midScreenY);
+                    break;
+            }
+
+            switch (GameState.systems[GameState.inSystem].entities[GameState.inEntity].type)
+            {
+                case 1:
+                case 7:
+                    for (int x = 0; x < bodyWidth; x++)
+                    {
+                        for (int y = 0; y < bodyHeight; y++)
+                        {
+                            int renderXStart = 0 - GameState.bodyPosX + GameState.midScreenX - bodyWidthMid;
+                            int renderYStart = 0 - GameState.bodyPosY + GameState.midScreenY - bodyHeightMid;
+
+                            DrawApi.DrawTile(GameState.systems[GameState.inSystem].entities[GameState.inEntity].map[x, y], renderXStart + x, renderYStart + y);
+                        }
+                    }
+                    break;
+                case 2:
+                case 3:
+                    for (int x = 0; x < bodyWidthMid; x++)
+                    {
+                        for (int y = 0; y < bodyHeight; y++)
+                        {
+                            int renderXStart = 0 - GameState.bodyPosX + GameState.midScreenX - bodyWidthMid;
+                            int renderYStart = 0 - GameState.bodyPosY + GameState.midScreenY - bodyHeightMid;
+
+                            DrawApi.DrawTile(GameState.systems[GameState.inSystem].entities[GameState.inEntity].map[x, y], renderXStart + x, renderYStart + y);
+                        }
+                    }
+                    break;
+                default:
+                    DrawApi.DrawText(Text.GetText("invalid"), (int)GameState.midScreenX, (int)GameState.midScreenY);
+                    break;
+            }
+        }
+
+        private static void DrawEntities()
+        {
+            DrawApi.DrawCharacter((short)15, '▲', (int)GameState.midScreenX, (int)GameState.midScreenY);
+        }
+
+        private static void DrawUi()
+        {
+            DrawApi.DrawText(GameState.systems[GameState.inSystem].entities[GameState.inEntity].name, 0, 0);
+
+            DrawApi.DrawBox((short)6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+
+            DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 6, 5);
+            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
+            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
+        }
+    }
+}

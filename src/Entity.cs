@@ -1,0 +1,168 @@
+using System;
+
+namespace Startron
+{
+    /// <summary>
+    /// An entity inside a system. 
+    /// </summary>
+    /// <remarks>
+    /// E.g. stations, rocks, planets, moons, etc.
+    /// </remarks>
+    class Entity
+    {
+        /// <summary>
+        /// Cartesian map of the entity area.
+        /// </summary>
+        public byte[,] map;
+
+        /// <summary>
+        /// Distance to star, pixels.
+        /// </summary>
+        public int distance;
+
+        /// <summary>
+        /// Angle (currently) from star, degrees.
+        /// </summary>
+        public int angle;
+
+        /// <summary>
+        /// Grid X of the entity.
+        /// </summary>
+        public int x;
+
+        /// <summary>
+        /// Grid Y of the entity.
+        /// </summary>
+        public int y;
+
+        /// <summary>
+        /// Entity name.
+        /// </summary>
+        public string name;
+
+        /// <summary>
+        /// Type of entity.
+        /// </summary>
+        /// <remarks>
+        /// 0 = empty.
+        /// 1 = rocks.
+        /// 2 = moon.
+        /// 3 = planet.
+        /// 4 = star.
+        /// 5 = resources.
+        /// 6 = vessel.
+        /// 7 = station.
+        /// </remarks>
+        public byte type;
+        private int width;
+        private int height;
+
+        /// <summary>
+        /// Constructs an Entity from scratch.
+        /// </summary>
+        /// <param name="type">Type of entity.</param>
+        public Entity(string name, byte type, int distance, int angle)
+        {
+            this.name = name;
+            this.type = type;
+            this.distance = distance;
+            this.angle = angle;
+            CreateEmptyMap(type);
+        }
+
+        /// <summary>
+        /// Constructs an Entity from a serialised entity.
+        /// </summary>
+        /// <param name="serialisedEntity">The serialised entity. Does NOT include map data.</param>
+        public Entity(string serialisedEntity)
+        {
+            // remove identifier
+            serialisedEntity = serialisedEntity.Substring("entity:".Length);
+
+            // set up structure
+            string[] props = serialisedEntity.Split(',');
+            name = props[0];
+            type = byte.Parse(props[1]);
+            distance = int.Parse(props[2]);
+            angle = int.Parse(props[3]);
+            CreateEmptyMap(type);
+        }
+
+        /// <summary>
+        /// Sets the map of an entity according to a serialised map.
+        /// </summary>
+        public void SetMap(string serialisedMap)
+        {
+            int index = 0;
+            string[] numbers = serialisedMap.Split(',');
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    map[x, y] = byte.Parse(numbers[index]);
+                    index++;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates a string that stores this entity's data in a format which can be stored in a file.
+        /// </summary>
+        /// <returns>A serialised version of this entity.</returns>
+        public string Serialise()
+        {
+            string serialisedEntity = "entity:" + name + "," + type + "," + distance + "," + angle + "\n";
+            if (map != null && width > 0 && height > 0)
+            {
+                serialisedEntity += SerialiseMap() + "\n";
+            }
+            return serialisedEntity;
+        }
+
+        /// <summary>
+        /// Creates a serialised version of the map.
+        /// </summary>
+        private string SerialiseMap()
+        {
+            string serialisedMap = "";
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    serialisedMap += map[x, y] + ",";
+                }
+            }
+            return serialisedMap;
+        }
+
+        /// <summary>
+        /// Produces a blank map for the given entity type.
+        /// </summary>
+        private void CreateEmptyMap(byte type)
+        {
+            switch (type)
+            {
+                case 1:
+                    width = 64;
+                    height = 32;
+                    map = new byte[width, height];
+                    break;
+                case 2:
+                    width = 128;
+                    height = 32;
+                    map = new byte[width, height];
+                    break;
+                case 3:
+                    width = 256;
+                    height = 64;
+                    map = new byte[width, height];
+                    break;
+                case 7:
+                    width = 32;
+                    height = 16;
+                    map = new byte[width, height];
+                    break;
+            }
+        }
+    }
+}

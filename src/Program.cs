@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Startron
+{
+    /// <summary>
+    /// Main program class.
+    /// </summary>
+    class Program
+    {
+        // collects user input
+        private static Input input; 
+        
+        // defines the entire game
+        private static Game game;        
+
+        /// <summary>
+        /// Entry point for application.
+        /// </summary>
+        static void Main(string[] arguments)
+        {
+            // set up application window
+            ConsoleUtil.SetupConsole(Text.GetText("title"), 120, 60, 400, 40);
+
+            // set up game
+            game = new Game(120, 60);
+
+            // set up input
+            input = new Input();
+
+            // start input thread
+            Task inputThread = new Task(() => input.Update(GameState.mode));
+            inputThread.Start();
+
+            // start game
+            DrawApi.CreateScreen(120, 60);
+            while (GameState.mode != 0)
+            {
+                game.Process(input);                
+                DrawApi.WipeScreen();
+                game.Draw();
+                DrawApi.Render();
+            }
+            Environment.Exit(0);
+        }
+    }
+}
