@@ -137,6 +137,46 @@ namespace Startron
         private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
 
         /// <summary>
+        /// Sets up the console window and the buffer that screens are rendered through
+        /// </summary>
+        /// <param name="title">The window title</param>
+        /// <param name="width">The width of the console in characters</param>
+        /// <param name="height">The height of the console in characters</param>
+        /// <param name="x">The window's X position on the desktop</param>
+        /// <param name="y">The window's Y position on the desktop</param>
+        public static void SetupConsole(string title, short width, short height, int x, int y)
+        {
+            screenWidth = width;
+            screenHeight = height;
+            bufferedChars = new BufferedChar[width * height];
+            screenMax = new Coord(width, height);
+            screenMin = new Coord(0, 0);
+            writeRegion = new WriteRegion() { Left = 0, Top = 0, Right = (short)(width - 1), Bottom = (short)(height - 1) };
+            fileHandle = CreateFile("CONOUT$", FILE_ACCESS, 2, IntPtr.Zero, FileMode.Open, 0, IntPtr.Zero);
+
+            Console.Title = title;
+            Console.SetWindowSize(width, height);
+            Console.CursorVisible = false;
+
+            // disable maximising and resizing
+            IntPtr consoleWindow = GetConsoleWindow();
+            IntPtr systemMenu = GetSystemMenu(consoleWindow, false);
+            DeleteMenu(systemMenu, FLAG_MAXIMIZE, FLAG_COMMAND);
+            DeleteMenu(systemMenu, FLAG_SIZE, FLAG_COMMAND);
+
+            // disable quick edit mode
+            IntPtr inputHandle = GetStdHandle(STD_INPUT_HANDLE);
+            GetConsoleMode(inputHandle, out uint mode);
+            SetConsoleMode(inputHandle, (mode & ~FLAG_QUICK_EDIT) | FLAG_EXTENDED);
+
+            // UTF-8 for the box, star and note characters
+            SetConsoleOutputCP(65001);
+            SetConsoleCP(65001);
+
+            SetWindowPos(consoleWindow, IntPtr.Zero, x, y, 0, 0, SWP_NOZORDER | SWP_NOACTIVATE);
+        }
+
+        /// <summary>
         /// Renders a screen
         /// </summary>
         /// <param name="screen">The screen to be rendered</param>

@@ -29,6 +29,12 @@ namespace Startron
         public const byte SOUTH = 2;
         public const byte WEST = 3;
 
+        // cosmos link directions
+        public const byte LINE_DIRECTION_N = NORTH;
+        public const byte LINE_DIRECTION_E = EAST;
+        public const byte LINE_DIRECTION_S = SOUTH;
+        public const byte LINE_DIRECTION_W = WEST;
+
         // audio tracks
         public const byte CATTO = 0;
         public const byte BEEP_BOOP = 1;
@@ -138,6 +144,10 @@ namespace Startron
 
         public const short IN_RANGE_DISTANCE = 9;
 
+        // cosmos grid units to screen characters
+        public const short COSMOS_MULTIPLIER_X = 2;
+        public const short COSMOS_MULTIPLIER_Y = 1;
+
         // make cosmos
         public const short SYSTEM_COUNT = 64;
         public const short SYSTEM_DISTANCE_SPREAD = 3;
@@ -211,6 +221,8 @@ namespace Startron
         public const int SCREEN_Y = 40;
 
         public const double RAD_VALD = Math.PI / 180;
+        public const double DEGREES_IN_RADIANS = RAD_VALD;
+        public const double ANGLE_TO_RADIANS = RAD_VALD;
 
         public const string FILE_EXTENSION_COSMOS = ".cms";
         public const string SYSTEM_DELIMITER = "system:";

@@ -327,7 +327,7 @@ namespace Startron
             }
         }
 
-        public static void DrawCircle(Int16 frontColour, Int16 backColour, int x, int y, int radius, char character, bool filled)
+        public static void DrawCircle(Int16 frontColour, Int16 backColour, int x, int y, int radius, char character, bool filled = true)
         {
             if (filled)
             {
