@@ -27,7 +27,6 @@ void *CreateFile(const uint16_t *fileName, unsigned int access, unsigned int sha
                  unsigned int creation, int flags, void *template)
 {
     int fd = open("/dev/tty", O_WRONLY);
-    if (fd < 0) fd = dup(STDOUT_FILENO);
     return (void *)(intptr_t)fd;
 }
 

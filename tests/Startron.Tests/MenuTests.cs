@@ -25,7 +25,7 @@ namespace Startron.Tests
         [Fact]
         public void PlayLoadsTheCosmosFileIntoTheGame()
         {
-            Game game = Play.Enter(Play.SmallCosmos());
+            Play.Enter(Play.SmallCosmos());
 
             Assert.Equal(3, GameState.systemCount);
             Assert.Equal("Tredet", GameState.systems[1].name);
