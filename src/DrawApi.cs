@@ -547,17 +547,17 @@ namespace Startron
         {
             switch (direction)
             {
-                case 1:
-                case 5:
+                case 8:
                 case 9:
-                    return '◄';
-                case 2:
-                case 6:
                 case 10:
-                    return '▼';
-                case 3:
+                    return '◄';
+                case 5:
+                case 6:
                 case 7:
-                case 11:
+                    return '▼';
+                case 2:
+                case 3:
+                case 4:
                     return '►';
                 default:
                     return '▲';

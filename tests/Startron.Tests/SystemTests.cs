@@ -34,6 +34,28 @@ namespace Startron.Tests
         }
 
         [Fact]
+        public void TheShipPointsTheNearestArrowAtItsTargetOffTheAxes()
+        {
+            Game game = Play.Enter(Play.SmallCosmos());
+            Play.EnterSystem(game);
+            Play.Tick(game, input => input.downKey = true);
+            Play.Tick(game, input => input.gKey = true);
+            Entity rocks = GameState.systems[0].entities[0];
+
+            // the rocks seen from the ship at about 27°, 63°, 117°, 153°, 207°, 243°, 297° and 333° clockwise from north
+            int[,] offsets = { { 10, -20 }, { 20, -10 }, { 20, 10 }, { 10, 20 }, { -10, 20 }, { -20, 10 }, { -20, -10 }, { -10, -20 } };
+            string arrows = "▲►►▼▼◄◄▲";
+            for (int i = 0; i < arrows.Length; i++)
+            {
+                GameState.systemPosX = rocks.x - offsets[i, 0];
+                GameState.systemPosY = rocks.y - offsets[i, 1];
+                Play.Wait(game, 40);
+                Play.Draw(game);
+                Assert.Equal(arrows[i], Play.Cell(60, 30).Character);
+            }
+        }
+
+        [Fact]
         public void TheBodyShowsItsMapAndOGoesBackToTheSystem()
         {
             Game game = Play.Enter(Play.SmallCosmos());
