@@ -44,8 +44,10 @@ namespace Startron.Tests
                 GameState.systems[0].entities = new Entity[] { new Entity("Body " + type, type, 40, 90) };
                 Play.Wait(game, 40);
                 Play.Draw(game);
-                Assert.Equal(entities[type - 1], Play.Cell(100, 30).Character);
-                Assert.Contains("Body " + type, Play.Row(31));
+                // where the last movement tick put it: an orbit tick may have moved it a degree
+                Entity body = GameState.systems[0].entities[0];
+                Assert.Equal(entities[type - 1], Play.Cell(60 + body.x, 30 + body.y).Character);
+                Assert.Contains("Body " + type, Play.Row(31 + body.y));
 
                 if (GameState.systems[0].entities[0].map != null)
                 {
