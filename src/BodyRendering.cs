@@ -104,7 +104,7 @@ namespace Startron
                     {
                         for (int y = 0; y < bodyHeight; y++)
                         {
-                            int renderXStart = 0 - GameState.bodyPosX + GameState.midScreenX - bodyWidthMid;
+                            int renderXStart = 0 - GameState.bodyPosX + GameState.midScreenX - bodyWidthMid / 2;
                             int renderYStart = 0 - GameState.bodyPosY + GameState.midScreenY - bodyHeightMid;
 
                             DrawApi.DrawTile(GameState.systems[GameState.inSystem].entities[GameState.inEntity].map[x, y], renderXStart + x, renderYStart + y);

@@ -100,6 +100,7 @@ namespace Startron
 
         private const int STD_INPUT_HANDLE = -10;
 
+        private const int SWP_NOSIZE = 0x0001;
         private const int SWP_NOZORDER = 0x4;
         private const int SWP_NOACTIVATE = 0x0010;
 
@@ -173,7 +174,7 @@ namespace Startron
             SetConsoleOutputCP(65001);
             SetConsoleCP(65001);
 
-            SetWindowPos(consoleWindow, IntPtr.Zero, x, y, 0, 0, SWP_NOZORDER | SWP_NOACTIVATE);
+            SetWindowPos(consoleWindow, IntPtr.Zero, x, y, 0, 0, SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Startron
 
         public static void CreateScreen(short newScreenWidth, short newScreenHeight)
         {
-            screen = new ColouredChar[120, 60];
+            screen = new ColouredChar[newScreenWidth, newScreenHeight];
 
             screenWidth = newScreenWidth;
             screenHeight = newScreenHeight;

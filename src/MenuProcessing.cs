@@ -25,7 +25,7 @@ namespace Startron
             // process instant-reponse inputs
             if (!GameState.keyLock)
             {
-                if (input.gKey)
+                if (input.gKey && GameUtil.generationThread.Status == TaskStatus.Created)
                 {
                     GameState.cosmosExists = false;
                     GameUtil.generationThread.Start();

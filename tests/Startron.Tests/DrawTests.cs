@@ -55,6 +55,13 @@ namespace Startron.Tests
                     GameState.location = Constant.LOC_BODY;
                     Play.Draw(game);
                     Assert.StartsWith("Body " + type, Play.Row(0));
+                    if (type == Constant.ENT_MOON || type == Constant.ENT_PLANET)
+                    {
+                        // the core, the left half of the map, is centred on the ship
+                        body.map[body.map.GetLength(0) / 4 + 1, body.map.GetLength(1) / 2] = 1;
+                        Play.Draw(game);
+                        Assert.Equal('█', Play.Cell(61, 30).Character);
+                    }
                     GameState.location = Constant.LOC_SYSTEM;
                 }
             }

@@ -18,6 +18,9 @@ namespace Startron.Tests
             File.Delete(Play.COSMOS + Constant.FILE_EXTENSION_COSMOS);
             Game game = Play.Start();
             Play.Tick(game, input => input.gKey = true);
+            // G again while it runs starts nothing more
+            Play.Tick(game);
+            Play.Tick(game, input => input.gKey = true);
             Play.Until(game, () => { Play.Draw(game); return Play.Row(2).Contains(Text.GetText("generating")) || GameState.cosmosExists; });
             shownWhileGenerating = !GameState.cosmosExists;
             Play.Until(game, () => GameState.cosmosExists, 600);

@@ -20,6 +20,11 @@ namespace Startron.Tests
             Assert.EndsWith("Music by Lumen/Quiet Harbor", Play.Row(59));
             // Play is dim while there is no cosmos file
             Assert.Equal(Colour.DARK_GREY, Play.Cell(56, 51).BackColour);
+
+            // a screen of another size is wiped to its far corner
+            DrawApi.CreateScreen(130, 70);
+            DrawApi.WipeScreen();
+            Assert.Equal(' ', Play.Cell(129, 69).Character);
         }
 
         [Fact]
