@@ -10,7 +10,7 @@ namespace Startron
         public const byte MODE_MENU = 1;
         public const byte MODE_GAME = 2;
 
-        // personality
+        // perspective
         public const byte PERS_OVERVIEW = 0;
         public const byte PERS_SHIP = 1;
         public const byte PERS_CARGO_BAY = 2;
@@ -220,9 +220,7 @@ namespace Startron
         public const int SCREEN_X = 400;
         public const int SCREEN_Y = 40;
 
-        public const double RAD_VALD = Math.PI / 180;
-        public const double DEGREES_IN_RADIANS = RAD_VALD;
-        public const double ANGLE_TO_RADIANS = RAD_VALD;
+        public const double ANGLE_TO_RADIANS = Math.PI / 180;
 
         public const string FILE_EXTENSION_COSMOS = ".cms";
         public const string SYSTEM_DELIMITER = "system:";

@@ -335,8 +335,8 @@ namespace Startron
                 {
                     for (int j = 1; j <= radius; j++)
                     {
-                        int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * j);
-                        int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * j * 0.5);
+                        int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * j);
+                        int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * j * 0.5);
 
                         DrawCharacter(random.Next(2) == 0 ? frontColour : backColour, backColour, character, x + renderX, y + renderY);
                     }
@@ -348,8 +348,8 @@ namespace Startron
             {
                 for (int i = 0; i < 360; i += 3)
                 {
-                    int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * radius);
-                    int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * radius * 0.5);
+                    int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * radius);
+                    int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * radius * 0.5);
 
                     DrawCharacter(frontColour, backColour, character, x + renderX, y + renderY);
                 }
@@ -362,8 +362,8 @@ namespace Startron
             {
                 for (int j = 1; j <= radius; j++)
                 {
-                    int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * j);
-                    int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * j * 0.5);
+                    int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * j);
+                    int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * j * 0.5);
 
                     int actualAngleFromLight = angleFromLight;
 
@@ -436,8 +436,8 @@ namespace Startron
 
                     for (int i = thisMasterAngle; i < 360 + thisMasterAngle; i += radius + j)
                     {
-                        int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * j2);
-                        int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * j2 * 0.5);
+                        int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * j2);
+                        int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * j2 * 0.5);
 
                         DrawCharacter(colour, '≡', x + renderX, y + renderY);
 
@@ -477,8 +477,8 @@ namespace Startron
 
                 for (int i = thisMasterAngle; i < 360 + thisMasterAngle; i += radius + 1 - j)
                 {
-                    int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * j);
-                    int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * j * 0.5);
+                    int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * j);
+                    int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * j * 0.5);
 
                     DrawCharacter(colour, '≡', x + renderX, y + renderY);
 
@@ -525,8 +525,8 @@ namespace Startron
 
                 for (int i = thisMasterAngle; i < 360 + thisMasterAngle; i += radius + 1 - j)
                 {
-                    int renderX = (int)(Math.Sin(i * Constant.DEGREES_IN_RADIANS) * j);
-                    int renderY = (int)(-Math.Cos(i * Constant.DEGREES_IN_RADIANS) * j * 0.5);
+                    int renderX = (int)(Math.Sin(i * Constant.ANGLE_TO_RADIANS) * j);
+                    int renderY = (int)(-Math.Cos(i * Constant.ANGLE_TO_RADIANS) * j * 0.5);
 
                     DrawCharacter(colour, character, x + renderX, y + renderY);
 

@@ -21,7 +21,7 @@ namespace Startron
         /// <returns>The angle in degrees</returns>
         public static double ATanFull(double adjacent, double opposite)
         {
-            return 180.0d + (Math.Atan2(adjacent, opposite) / Constant.RAD_VALD);
+            return 180.0d + (Math.Atan2(adjacent, opposite) / Constant.ANGLE_TO_RADIANS);
         }
     }
 }
