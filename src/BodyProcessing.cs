@@ -12,7 +12,7 @@ namespace Startron
             {
                 if (input.oKey)
                 {
-                    GameState.location = 1;
+                    GameState.location = Constant.LOC_SYSTEM;
                 }
             }
         }

@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.cKey)
                 {
-                    GameState.perspective = 2;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
                 }
                 if (input.hKey)
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_SHIP;
                 }
                 if (input.oKey)
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
             }
         }

@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
+                    GameState.perspective = Constant.PERS_BRIDGE;
                 }
                 if (input.hKey)
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_SHIP;
                 }
                 if (input.oKey)
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
             }
         }

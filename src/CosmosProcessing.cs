@@ -42,7 +42,7 @@ namespace Startron
                 {
                     GameState.targetEntity = -1;
                     GameState.inEntity = -1;
-                    GameState.location = 1;
+                    GameState.location = Constant.LOC_SYSTEM;
                     int angle = random.Next(8) * 45;
                     GameState.systemPosX = (int)(100 * Math.Sin(angle * Constant.ANGLE_TO_RADIANS));
                     GameState.systemPosY = (int)(100 * Math.Cos(angle * Constant.ANGLE_TO_RADIANS));

@@ -34,38 +34,38 @@ namespace Startron
             ProcessGeneral();
             switch (GameState.mode)
             {
-                case 0:
+                case Constant.MODE_EXIT:
                     break;
-                case 1:
+                case Constant.MODE_MENU:
                     MenuProcessing.Process(input);
                     break;
-                case 2:
+                case Constant.MODE_GAME:
                     ProcessGeneralGameplay(input);
                     switch (GameState.perspective)
                     {
-                        case 0:
-                        case 1:
-                        case 3:
+                        case Constant.PERS_OVERVIEW:
+                        case Constant.PERS_SHIP:
+                        case Constant.PERS_SHOP:
                         default:
                             OverviewProcessing.Process(input);
                             switch (GameState.location)
                             {
-                                case 0:
+                                case Constant.LOC_COSMOS:
                                 default:
                                     CosmosProcessing.Process(input);
                                     break;
-                                case 1:
+                                case Constant.LOC_SYSTEM:
                                     SystemProcessing.Process(input);
                                     break;
-                                case 2:
+                                case Constant.LOC_BODY:
                                     BodyProcessing.Process(input);
                                     break;
                             }
                             break;
-                        case 2:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayProcessing.Process(input);
                             break;
-                        case 4:
+                        case Constant.PERS_BRIDGE:
                             BridgeProcessing.Process(input);
                             break;
                     }
@@ -82,37 +82,37 @@ namespace Startron
         {
             switch (GameState.mode)
             {
-                case 0:
+                case Constant.MODE_EXIT:
                     break;
-                case 1:
+                case Constant.MODE_MENU:
                     MenuRendering.Draw();
                     break;
-                case 2:
+                case Constant.MODE_GAME:
                     switch (GameState.perspective)
                     {
-                        case 0:
-                        case 1:
-                        case 3:
+                        case Constant.PERS_OVERVIEW:
+                        case Constant.PERS_SHIP:
+                        case Constant.PERS_SHOP:
                         default:
                             switch (GameState.location)
                             {
-                                case 0:
+                                case Constant.LOC_COSMOS:
                                 default:
                                     CosmosRendering.Draw();
                                     break;
-                                case 1:
+                                case Constant.LOC_SYSTEM:
                                     SystemRendering.Draw();
                                     break;
-                                case 2:
+                                case Constant.LOC_BODY:
                                     BodyRendering.Draw();
                                     break;
                             }
                             OverviewRendering.Draw();
                             break;
-                        case 2:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayRendering.Draw();
                             break;
-                        case 4:
+                        case Constant.PERS_BRIDGE:
                             BridgeRendering.Draw();
                             break;
                     }
@@ -165,7 +165,7 @@ namespace Startron
                 }
                 if (input.escapeKey || input.qKey)
                 {
-                    GameState.mode = 1;
+                    GameState.mode = Constant.MODE_MENU;
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace Startron
                 {
                     if (GameUtil.LoadCosmos("abnab_cluster"))
                     {
-                        GameState.mode = 2;
+                        GameState.mode = Constant.MODE_GAME;
                     }
                     else
                     {
@@ -43,7 +43,7 @@ namespace Startron
                 }
                 if (input.escapeKey || input.qKey)
                 {
-                    GameState.mode = 0;
+                    GameState.mode = Constant.MODE_EXIT;
                 }
             }
 

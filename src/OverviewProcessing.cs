@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
+                    GameState.perspective = Constant.PERS_BRIDGE;
                 }
                 if (input.cKey)
                 {
-                    GameState.perspective = 2;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
                 }
                 if (input.hKey)
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_SHIP;
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace Startron
 
             // start game
             DrawApi.CreateScreen(120, 60);
-            while (GameState.mode != 0)
+            while (GameState.mode != Constant.MODE_EXIT)
             {
                 game.Process(input);                
                 DrawApi.WipeScreen();

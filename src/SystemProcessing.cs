@@ -43,11 +43,11 @@ namespace Startron
                 }
                 if (input.oKey)
                 {
-                    GameState.location = 0;
+                    GameState.location = Constant.LOC_COSMOS;
                 }
                 if (input.iKey && GameState.bodyAvailable)
                 {
-                    GameState.location = 2;
+                    GameState.location = Constant.LOC_BODY;
                 }
             }
 
