@@ -54,27 +54,27 @@ namespace Startron
             int bodyHeightMid = 0;
             switch (GameState.systems[GameState.inSystem].entities[GameState.inEntity].type)
             {
-                case 1:
-                    bodyWidth = 64;
-                    bodyHeight = 32;
+                case Constant.ENT_ROCKS:
+                    bodyWidth = Constant.MAP_ROCKS_WIDTH;
+                    bodyHeight = Constant.MAP_ROCKS_HEIGHT;
                     bodyWidthMid = bodyWidth / 2;
                     bodyHeightMid = bodyHeight / 2;
                     break;
-                case 2:
-                    bodyWidth = 128;
-                    bodyHeight = 32;
+                case Constant.ENT_MOON:
+                    bodyWidth = Constant.MAP_MOON_WIDTH;
+                    bodyHeight = Constant.MAP_MOON_HEIGHT;
                     bodyWidthMid = bodyWidth / 2;
                     bodyHeightMid = bodyHeight / 2;
                     break;
-                case 3:
-                    bodyWidth = 256;
-                    bodyHeight = 64;
+                case Constant.ENT_PLANET:
+                    bodyWidth = Constant.MAP_PLANET_WIDTH;
+                    bodyHeight = Constant.MAP_PLANET_HEIGHT;
                     bodyWidthMid = bodyWidth / 2;
                     bodyHeightMid = bodyHeight / 2;
                     break;
-                case 7:
-                    bodyWidth = 32;
-                    bodyHeight = 16;
+                case Constant.ENT_STATION:
+                    bodyWidth = Constant.MAP_STATION_WIDTH;
+                    bodyHeight = Constant.MAP_STATION_HEIGHT;
                     bodyWidthMid = bodyWidth / 2;
                     bodyHeightMid = bodyHeight / 2;
                     break;
@@ -85,8 +85,8 @@ namespace Startron
 
             switch (GameState.systems[GameState.inSystem].entities[GameState.inEntity].type)
             {
-                case 1:
-                case 7:
+                case Constant.ENT_ROCKS:
+                case Constant.ENT_STATION:
                     for (int x = 0; x < bodyWidth; x++)
                     {
                         for (int y = 0; y < bodyHeight; y++)
@@ -98,8 +98,8 @@ namespace Startron
                         }
                     }
                     break;
-                case 2:
-                case 3:
+                case Constant.ENT_MOON:
+                case Constant.ENT_PLANET:
                     for (int x = 0; x < bodyWidthMid; x++)
                     {
                         for (int y = 0; y < bodyHeight; y++)

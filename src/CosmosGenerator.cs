@@ -158,19 +158,19 @@ namespace Startron
                 switch (random.Next(5))
                 {
                     default:
-                        type = 6;
+                        type = Constant.SYS_BINARY;
                         break;
                     case 1:
-                        type = 7;
+                        type = Constant.SYS_NEUTRON;
                         break;
                     case 2:
-                        type = 8;
+                        type = Constant.SYS_NEBULA;
                         break;
                     case 3:
-                        type = 9;
+                        type = Constant.SYS_BLACK_HOLE;
                         break;
                     case 4:
-                        type = 10;
+                        type = Constant.SYS_WORM_HOLE;
                         break;
                 }
             }
@@ -179,19 +179,19 @@ namespace Startron
                 switch (random.Next(5))
                 {
                     default:
-                        type = 1;
+                        type = Constant.SYS_RED_SUN;
                         break;
                     case 1:
-                        type = 2;
+                        type = Constant.SYS_YELLOW_SUN;
                         break;
                     case 2:
-                        type = 3;
+                        type = Constant.SYS_BLUE_SUN;
                         break;
                     case 3:
-                        type = 4;
+                        type = Constant.SYS_WHITE_SUN;
                         break;
                     case 4:
-                        type = 5;
+                        type = Constant.SYS_BROWN_SUN;
                         break;
                 }
             }
@@ -224,7 +224,7 @@ namespace Startron
             int smallBodyCount = 0, bodyCount = 0;
 
             // how many entities?
-            int entityCount = random.Next(12);
+            int entityCount = random.Next(Constant.MAX_ENTITIES);
             system.entities = new Entity[entityCount];
             for (int i = 0; i < entityCount; i++)
             {
@@ -233,51 +233,51 @@ namespace Startron
                 int distance;
 
                 // decide what kind of entity
-                int ei = random.Next(100);
-                if (ei < 20)
+                int ei = random.Next(Constant.RANDOM_ENTITY_STATION);
+                if (ei < Constant.RANDOM_ENTITY_ROCKS)
                 {
                     name = Text.GetText("rocks");
-                    type = 1;
-                    distance = random.Next(40, 120);
+                    type = Constant.ENT_ROCKS;
+                    distance = random.Next(Constant.MIN_ROCKS_DISTANCE, Constant.MAX_ROCKS_DISTANCE);
                 }
-                else if (ei < 40)
+                else if (ei < Constant.RANDOM_ENTITY_MATERIAL)
                 {
                     name = Text.GetText("material");
-                    type = 5;
-                    distance = random.Next(40, 200);
+                    type = Constant.ENT_MATERIAL;
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
-                else if (ei < 60)
+                else if (ei < Constant.RANDOM_ENTITY_MOON)
                 {
                     smallBodyCount++;
                     name = system.name + " " + Text.GetText("minor") + " " + smallBodyCount;
-                    type = 2;
-                    distance = random.Next(30, 160);
+                    type = Constant.ENT_MOON;
+                    distance = random.Next(Constant.MIN_MOON_DISTANCE, Constant.MAX_MOON_DISTANCE);
                 }
-                else if (ei < 80)
+                else if (ei < Constant.RANDOM_ENTITY_PLANET)
                 {
                     bodyCount++;
                     name = system.name + " " + bodyCount;
-                    type = 3;
-                    distance = random.Next(40, 180);
+                    type = Constant.ENT_PLANET;
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (ei < 96)
+                else if (ei < Constant.RANDOM_ENTITY_GAS_GIANT)
                 {
                     bodyCount++;
                     name = system.name + " " + bodyCount;
-                    type = 4;
-                    distance = random.Next(40, 180);
+                    type = Constant.ENT_GAS_GIANT;
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (ei < 98)
+                else if (ei < Constant.RANDOM_ENTITY_SHIP)
                 {
                     name = GenerateVesselName();
-                    type = 6;
-                    distance = random.Next(40, 200);
+                    type = Constant.ENT_SHIP;
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
                 else
                 {
                     name = GenerateStationName(system);
-                    type = 7;
-                    distance = random.Next(80, 220);
+                    type = Constant.ENT_STATION;
+                    distance = random.Next(Constant.MIN_STATION_DISTANCE, Constant.MAX_STATION_DISTANCE);
                 }
 
                 // where along the orbit does it start?
@@ -303,16 +303,16 @@ namespace Startron
                 // populate the entity map with relevant stuff
                 switch (system.entities[i].type)
                 {
-                    case 1:
+                    case Constant.ENT_ROCKS:
                         GenerateRocksMap(system.entities[i]);
                         break;
-                    case 2:
+                    case Constant.ENT_MOON:
                         GenerateMoonMap(system.entities[i]);
                         break;
-                    case 3:
+                    case Constant.ENT_PLANET:
                         GeneratePlanetMap(system.entities[i]);
                         break;
-                    case 7:
+                    case Constant.ENT_STATION:
                         GenerateStationMap(system.entities[i]);
                         break;
                 }
@@ -357,9 +357,9 @@ namespace Startron
         /// </summary>
         private static void GenerateRocksMap(Entity entity)
         {
-            for (int x = 0; x < 64; x++)
+            for (int x = 0; x < Constant.MAP_ROCKS_WIDTH; x++)
             {
-                for (int y = 0; y < 32; y++)
+                for (int y = 0; y < Constant.MAP_ROCKS_HEIGHT; y++)
                 {
                     if (random.Next(25) == 0)
                     {
@@ -375,7 +375,7 @@ namespace Startron
         private static void GenerateMoonMap(Entity entity)
         {
             int cx = 32;
-            int cy = 16;
+            int cy = Constant.HALF_MAP_MOON_HEIGHT;
 
             // core
             for (int a = 0; a < 360; a++)
@@ -389,7 +389,7 @@ namespace Startron
             }
 
             // reflection
-            cx += 64;
+            cx += Constant.HALF_MAP_MOON_WIDTH;
             for (int a = 0; a < 360; a++)
             {
                 for (int d = 1; d < 32; d++)
@@ -410,7 +410,7 @@ namespace Startron
         private static void GeneratePlanetMap(Entity entity)
         {
             int cx = 64;
-            int cy = 32;
+            int cy = Constant.HALF_MAP_PLANET_HEIGHT;
             
             // core
             for (int a = 0; a < 360; a++)
@@ -424,7 +424,7 @@ namespace Startron
             }
 
             // reflection
-            cx += 128;
+            cx += Constant.HALF_MAP_PLANET_WIDTH;
             for (int a = 0; a < 360; a++)
             {
                 for (int d = 1; d < 64; d++)
@@ -445,9 +445,9 @@ namespace Startron
         private static void GenerateStationMap(Entity entity)
         {
 
-            for (int x = 0; x < 32; x++)
+            for (int x = 0; x < Constant.MAP_STATION_WIDTH; x++)
             {
-                for (int y = 0; y < 16; y++)
+                for (int y = 0; y < Constant.MAP_STATION_HEIGHT; y++)
                 {
                     if (random.Next(3) == 0)
                     {

@@ -142,24 +142,24 @@ namespace Startron
         {
             switch (type)
             {
-                case 1:
-                    width = 64;
-                    height = 32;
+                case Constant.ENT_ROCKS:
+                    width = Constant.MAP_ROCKS_WIDTH;
+                    height = Constant.MAP_ROCKS_HEIGHT;
                     map = new byte[width, height];
                     break;
-                case 2:
-                    width = 128;
-                    height = 32;
+                case Constant.ENT_MOON:
+                    width = Constant.MAP_MOON_WIDTH;
+                    height = Constant.MAP_MOON_HEIGHT;
                     map = new byte[width, height];
                     break;
-                case 3:
-                    width = 256;
-                    height = 64;
+                case Constant.ENT_PLANET:
+                    width = Constant.MAP_PLANET_WIDTH;
+                    height = Constant.MAP_PLANET_HEIGHT;
                     map = new byte[width, height];
                     break;
-                case 7:
-                    width = 32;
-                    height = 16;
+                case Constant.ENT_STATION:
+                    width = Constant.MAP_STATION_WIDTH;
+                    height = Constant.MAP_STATION_HEIGHT;
                     map = new byte[width, height];
                     break;
             }

@@ -85,10 +85,10 @@ namespace Startron
                                 default:
                                     GameState.bodyAvailable = false;
                                     break;
-                                case 1:
-                                case 2:
-                                case 3:
-                                case 7:
+                                case Constant.ENT_ROCKS:
+                                case Constant.ENT_MOON:
+                                case Constant.ENT_PLANET:
+                                case Constant.ENT_STATION:
                                     GameState.bodyAvailable = true;
                                     break;
                             }
@@ -139,15 +139,15 @@ namespace Startron
             {
                 default:
                     return 2;
-                case 2:
-                    return 6;
-                case 3:
-                    return 8;
-                case 4:
-                    return 10;
-                case 6:
+                case Constant.ENT_MOON:
+                    return Constant.MOON_RADIUS;
+                case Constant.ENT_PLANET:
+                    return Constant.PLANET_RADIUS;
+                case Constant.ENT_GAS_GIANT:
+                    return Constant.GAS_GIANT_RADIUS;
+                case Constant.ENT_SHIP:
                     return 3;
-                case 7:
+                case Constant.ENT_STATION:
                     return 1;
             }
         }
