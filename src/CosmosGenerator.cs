@@ -26,14 +26,14 @@ namespace Startron
         /// </summary>
         public static void Generate()
         {
-            systems = new System[64];
+            systems = new System[Constant.SYSTEM_COUNT];
             systemIndex = 0;
 
             // create the starting system in the centre
             AddSystem(0, 0, 255);
 
             // generate the next three generation of systems
-            for (gen = 1; gen <= 3; gen++)
+            for (gen = 1; gen <= Constant.SYSTEM_SPREAD_GENERATIONS; gen++)
             {
                 // generate the however many systems and link them to the existing ones
                 AddLinks();
@@ -55,22 +55,22 @@ namespace Startron
                 System ls = systems[i];
                 if (ls.n < 0)
                 {
-                    ls.n = AddSystem(ls.x, ls.y, 0);
+                    ls.n = AddSystem(ls.x, ls.y, Constant.NORTH);
                     systems[ls.n].s = i;
                 }
                 if (ls.s < 0)
                 {
-                    ls.s = AddSystem(ls.x, ls.y, 2);
+                    ls.s = AddSystem(ls.x, ls.y, Constant.SOUTH);
                     systems[ls.s].n = i;
                 }
                 if (ls.e < 0)
                 {
-                    ls.e = AddSystem(ls.x, ls.y, 1);
+                    ls.e = AddSystem(ls.x, ls.y, Constant.EAST);
                     systems[ls.e].w = i;
                 }
                 if (ls.w < 0)
                 {
-                    ls.w = AddSystem(ls.x, ls.y, 3);
+                    ls.w = AddSystem(ls.x, ls.y, Constant.WEST);
                     systems[ls.w].e = i;
                 }
             }
@@ -88,7 +88,7 @@ namespace Startron
                 default:
                     dx = dy = 0;
                     break;
-                case 0:
+                case Constant.NORTH:
                     dx = random.Next(-3, 4);
                     dy = -((3 * (4 - gen)) + random.Next(4));
                     if (gen == 3)
@@ -100,7 +100,7 @@ namespace Startron
                         dx = 0;
                     }
                     break;
-                case 2:
+                case Constant.SOUTH:
                     dx = random.Next(-3, 4);
                     dy = (3 * (4 - gen)) + random.Next(4);
                     if (gen == 3)
@@ -112,7 +112,7 @@ namespace Startron
                         dx = 0;
                     }
                     break;
-                case 1:
+                case Constant.EAST:
                     dx = (3 * (4 - gen)) + random.Next(4);
                     dy = random.Next(-3, 4);
                     if (gen == 3)
@@ -124,7 +124,7 @@ namespace Startron
                         dy = 0;
                     }
                     break;
-                case 3:
+                case Constant.WEST:
                     dx = -((3 * (4 - gen)) + random.Next(4));
                     dy = random.Next(-3, 4);
                     if (gen == 3)

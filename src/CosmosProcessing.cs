@@ -44,14 +44,14 @@ namespace Startron
                     GameState.inEntity = -1;
                     GameState.location = Constant.LOC_SYSTEM;
                     int angle = random.Next(8) * 45;
-                    GameState.systemPosX = (int)(100 * Math.Sin(angle * Constant.ANGLE_TO_RADIANS));
-                    GameState.systemPosY = (int)(100 * Math.Cos(angle * Constant.ANGLE_TO_RADIANS));
+                    GameState.systemPosX = (int)(Constant.SYSTEM_ENTRY_DISTANCE * Math.Sin(angle * Constant.ANGLE_TO_RADIANS));
+                    GameState.systemPosY = (int)(Constant.SYSTEM_ENTRY_DISTANCE * Math.Cos(angle * Constant.ANGLE_TO_RADIANS));
                 }
             }
 
             // move between systems
             long millis = ProgramUtil.GetMillis();
-            if (millis >= lastMovementUpdate + 50)
+            if (millis >= lastMovementUpdate + Constant.COSMOS_MOVEMENT_TICK)
             {
                 if (GameState.systems.Length > 0)
                 {
@@ -62,12 +62,12 @@ namespace Startron
                         if (GameState.cosmosPosX < GameState.systems[GameState.inSystem].x)
                         {
                             GameState.cosmosPosX++;
-                            GameState.shipDirection = 1;
+                            GameState.shipDirection = Constant.EAST;
                         }
                         else if (GameState.cosmosPosX > GameState.systems[GameState.inSystem].x)
                         {
                             GameState.cosmosPosX--;
-                            GameState.shipDirection = 3;
+                            GameState.shipDirection = Constant.WEST;
                         }
                     }
                     else
@@ -75,12 +75,12 @@ namespace Startron
                         if (GameState.cosmosPosY < GameState.systems[GameState.inSystem].y)
                         {
                             GameState.cosmosPosY++;
-                            GameState.shipDirection = 2;
+                            GameState.shipDirection = Constant.SOUTH;
                         }
                         else if (GameState.cosmosPosY > GameState.systems[GameState.inSystem].y)
                         {
                             GameState.cosmosPosY--;
-                            GameState.shipDirection = 0;
+                            GameState.shipDirection = Constant.NORTH;
                         }
                     }
                     GameState.systemAvailable = GameState.cosmosPosX == GameState.systems[GameState.inSystem].x && GameState.cosmosPosY == GameState.systems[GameState.inSystem].y;

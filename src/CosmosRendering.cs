@@ -51,8 +51,8 @@ namespace Startron
             int posX = (0 - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
             int posY = (0 - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
 
-            DrawApi.DrawGalaxy(posX, posY, 120, 25, 0.1f);
-            DrawApi.DrawGalaxy(posX, posY, 120, 3, 0.7f);
+            DrawApi.DrawGalaxy(posX, posY, Constant.GALAXY_RADIUS, 25, 0.1f);
+            DrawApi.DrawGalaxy(posX, posY, Constant.GALAXY_RADIUS, 3, 0.7f);
 
             DrawLines(0, 255);
 

@@ -77,7 +77,7 @@ namespace Startron
         public Entity(string serialisedEntity)
         {
             // remove identifier
-            serialisedEntity = serialisedEntity.Substring("entity:".Length);
+            serialisedEntity = serialisedEntity.Substring(Constant.ENTITY_DELIMITER.Length);
 
             // set up structure
             string[] props = serialisedEntity.Split(',');
@@ -111,7 +111,7 @@ namespace Startron
         /// <returns>A serialised version of this entity.</returns>
         public string Serialise()
         {
-            string serialisedEntity = "entity:" + name + "," + type + "," + distance + "," + angle + "\n";
+            string serialisedEntity = Constant.ENTITY_DELIMITER + name + "," + type + "," + distance + "," + angle + "\n";
             if (map != null && width > 0 && height > 0)
             {
                 serialisedEntity += SerialiseMap() + "\n";

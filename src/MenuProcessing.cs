@@ -49,7 +49,7 @@ namespace Startron
 
             // "animate" stars
             long millis = ProgramUtil.GetMillis();
-            if (millis >= lastStarTime + 30)
+            if (millis >= lastStarTime + Constant.MENU_STAR_SPEED)
             {
                 GameState.menuStarsX++;
                 lastStarTime = millis;

@@ -20,10 +20,10 @@ namespace Startron
         static void Main(string[] arguments)
         {
             // set up application window
-            ConsoleUtil.SetupConsole(Text.GetText("title"), 120, 60, 400, 40);
+            ConsoleUtil.SetupConsole(Text.GetText("title"), Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT, Constant.SCREEN_X, Constant.SCREEN_Y);
 
             // set up game
-            game = new Game(120, 60);
+            game = new Game(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
 
             // set up input
             input = new Input();
@@ -33,7 +33,7 @@ namespace Startron
             inputThread.Start();
 
             // start game
-            DrawApi.CreateScreen(120, 60);
+            DrawApi.CreateScreen(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
             while (GameState.mode != Constant.MODE_EXIT)
             {
                 game.Process(input);                

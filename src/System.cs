@@ -83,7 +83,7 @@ namespace Startron
         public System(string serialisedSystem)
         {
             // remove identifier
-            serialisedSystem = serialisedSystem.Substring("system:".Length);
+            serialisedSystem = serialisedSystem.Substring(Constant.SYSTEM_DELIMITER.Length);
 
             // set up structure
             string[] props = serialisedSystem.Split(',');
@@ -110,7 +110,7 @@ namespace Startron
             {
                 serialisedEntities += entity.Serialise();
             }
-            return "system:" + name + "," + type + "," + x + "," + y + "," + n + "," + s + "," + e + "," + w + "," + entities.Length + "\n" + serialisedEntities;
+            return Constant.SYSTEM_DELIMITER + name + "," + type + "," + x + "," + y + "," + n + "," + s + "," + e + "," + w + "," + entities.Length + "\n" + serialisedEntities;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Startron
 
             // move entities
             long millis = ProgramUtil.GetMillis();
-            if (millis >= lastMovementUpdate + 30)
+            if (millis >= lastMovementUpdate + Constant.SYSTEM_MOVEMENT_TICK)
             {
                 if (GameState.systems[GameState.inSystem].entities.Length > 0)
                 {
@@ -78,7 +78,7 @@ namespace Startron
                             GameState.systemPosY--;
                         }
                         GameState.shipDirection = (byte)(((int)ProgramUtil.ATanFull(GameState.systemPosX - entity.x, entity.y - GameState.systemPosY) + 15) / 30);
-                        if (GameState.systemPosX >= entity.x - 9 && GameState.systemPosX <= entity.x + 9 && GameState.systemPosY >= entity.y - 9 && GameState.systemPosY <= entity.y + 9)
+                        if (GameState.systemPosX >= entity.x - Constant.IN_RANGE_DISTANCE && GameState.systemPosX <= entity.x + Constant.IN_RANGE_DISTANCE && GameState.systemPosY >= entity.y - Constant.IN_RANGE_DISTANCE && GameState.systemPosY <= entity.y + Constant.IN_RANGE_DISTANCE)
                         {
                             switch (entity.type)
                             {
@@ -116,7 +116,7 @@ namespace Startron
             }
 
             // orbit entities
-            if (millis >= lastSystemUpdate + 1000)
+            if (millis >= lastSystemUpdate + Constant.SYSTEM_PROCESS_TICK)
             {
                 foreach (var entity in GameState.systems[GameState.inSystem].entities)
                 {
