@@ -40,7 +40,7 @@ namespace Startron
                             starY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', starX, starY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', starX, starY);
                     }
                 }
             }
@@ -79,7 +79,7 @@ namespace Startron
                     bodyHeightMid = bodyHeight / 2;
                     break;
                 default:
-                    DrawApi.DrawText(Text.GetText("invalid"), (int)GameState.midScreenX, (int)GameState.midScreenY);
+                    DrawApi.DrawText(Text.GetText("invalid"), GameState.midScreenX, GameState.midScreenY);
                     break;
             }
 
@@ -112,21 +112,21 @@ namespace Startron
                     }
                     break;
                 default:
-                    DrawApi.DrawText(Text.GetText("invalid"), (int)GameState.midScreenX, (int)GameState.midScreenY);
+                    DrawApi.DrawText(Text.GetText("invalid"), GameState.midScreenX, GameState.midScreenY);
                     break;
             }
         }
 
         private static void DrawEntities()
         {
-            DrawApi.DrawCharacter((short)15, '▲', (int)GameState.midScreenX, (int)GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, '▲', GameState.midScreenX, GameState.midScreenY);
         }
 
         private static void DrawUi()
         {
             DrawApi.DrawText(GameState.systems[GameState.inSystem].entities[GameState.inEntity].name, 0, 0);
 
-            DrawApi.DrawBox((short)6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
 
             DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 6, 5);
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);

@@ -39,7 +39,7 @@ namespace Startron
                             starY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', starX, starY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', starX, starY);
                     }
                 }
             }
@@ -47,16 +47,16 @@ namespace Startron
 
         private static void DrawBridge()
         {
-            DrawApi.DrawBox((short)6, GameState.midScreenX - 20, GameState.midScreenY - 10, GameState.midScreenX + 20, GameState.midScreenY + 10);
+            DrawApi.DrawBox(Colour.GOLD, GameState.midScreenX - 20, GameState.midScreenY - 10, GameState.midScreenX + 20, GameState.midScreenY + 10);
             DrawApi.DrawText(Text.GetText("bridge"), GameState.midScreenX - 19, GameState.midScreenY - 9);
         }
         private static void DrawUi()
         {
-            DrawApi.DrawBox((short)6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
-            DrawApi.DrawBox((short)6, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 6, 0);
             DrawApi.DrawText(Text.GetText("cargoBay"), GameState.screenWidth - 15, GameState.screenHeight - 4, 0);
             DrawApi.DrawText(Text.GetText("ship"), GameState.screenWidth - 15, GameState.screenHeight - 2, 1);

@@ -40,7 +40,7 @@ namespace Startron
                             starY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', starX, starY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', starX, starY);
                     }
                 }
             }
@@ -67,12 +67,12 @@ namespace Startron
                 {
                     if (systemX != GameState.midScreenX || systemY != GameState.midScreenY)
                     {
-                        DrawApi.DrawLine(10, GameState.midScreenX, GameState.midScreenY, systemX, systemY);
+                        DrawApi.DrawLine(Colour.MINT, GameState.midScreenX, GameState.midScreenY, systemX, systemY);
                     }
                 }
 
                 Constant.SYSTEM_CHARACTERS.TryGetValue(system.type, out char systemCharacter);
-                DrawApi.DrawCharacter((short)15, 0, systemCharacter, systemX, systemY);
+                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, systemCharacter, systemX, systemY);
 
                 if (i == GameState.inSystem)
                 {
@@ -81,19 +81,19 @@ namespace Startron
 
                 if (i == GameState.systems[GameState.inSystem].n)
                 {
-                    DrawApi.DrawCharacter((short)10, '↑', systemX + 1, systemY + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '↑', systemX + 1, systemY + 1);
                 }
                 if (i == GameState.systems[GameState.inSystem].s)
                 {
-                    DrawApi.DrawCharacter((short)10, '↓', systemX + 1, systemY + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '↓', systemX + 1, systemY + 1);
                 }
                 if (i == GameState.systems[GameState.inSystem].e)
                 {
-                    DrawApi.DrawCharacter((short)10, '→', systemX + 1, systemY + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '→', systemX + 1, systemY + 1);
                 }
                 if (i == GameState.systems[GameState.inSystem].w)
                 {
-                    DrawApi.DrawCharacter((short)10, '←', systemX + 1, systemY + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '←', systemX + 1, systemY + 1);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Startron
         {
             System currentSystem = GameState.systems[systemIndex];
 
-            short lineColour = systemIndex == GameState.inSystem ? (short)15 : (short)8;
+            short lineColour = systemIndex == GameState.inSystem ? Colour.WHITE : Colour.DARK_GREY;
 
             int systemX = (currentSystem.x - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
             int systemY = (currentSystem.y - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
@@ -111,7 +111,7 @@ namespace Startron
                 int lineX = (GameState.systems[currentSystem.n].x - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
                 int lineY = (GameState.systems[currentSystem.n].y - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
 
-                DrawApi.DrawLine(currentSystem.n == GameState.inSystem ? (short)15 : lineColour,
+                DrawApi.DrawLine(currentSystem.n == GameState.inSystem ? Colour.WHITE : lineColour,
                                  systemX, systemY, lineX, lineY, Constant.LINE_DIRECTION_N);
 
                 DrawLines(currentSystem.n, Constant.LINE_DIRECTION_N);
@@ -121,7 +121,7 @@ namespace Startron
                 int lineX = (GameState.systems[currentSystem.s].x - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
                 int lineY = (GameState.systems[currentSystem.s].y - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
 
-                DrawApi.DrawLine(currentSystem.s == GameState.inSystem ? (short)15 : lineColour,
+                DrawApi.DrawLine(currentSystem.s == GameState.inSystem ? Colour.WHITE : lineColour,
                                  systemX, systemY, lineX, lineY, Constant.LINE_DIRECTION_S);
 
                 DrawLines(currentSystem.s, Constant.LINE_DIRECTION_S);
@@ -131,7 +131,7 @@ namespace Startron
                 int lineX = (GameState.systems[currentSystem.e].x - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
                 int lineY = (GameState.systems[currentSystem.e].y - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
 
-                DrawApi.DrawLine(currentSystem.e == GameState.inSystem ? (short)15 : lineColour,
+                DrawApi.DrawLine(currentSystem.e == GameState.inSystem ? Colour.WHITE : lineColour,
                                  systemX, systemY, lineX, lineY, Constant.LINE_DIRECTION_E);
 
                 DrawLines(currentSystem.e, Constant.LINE_DIRECTION_E);
@@ -141,7 +141,7 @@ namespace Startron
                 int lineX = (GameState.systems[currentSystem.w].x - GameState.cosmosPosX) * Constant.COSMOS_MULTIPLIER_X + GameState.midScreenX;
                 int lineY = (GameState.systems[currentSystem.w].y - GameState.cosmosPosY) * Constant.COSMOS_MULTIPLIER_Y + GameState.midScreenY;
 
-                DrawApi.DrawLine(currentSystem.w == GameState.inSystem ? (short)15 : lineColour,
+                DrawApi.DrawLine(currentSystem.w == GameState.inSystem ? Colour.WHITE : lineColour,
                                  systemX, systemY, lineX, lineY, Constant.LINE_DIRECTION_W);
 
                 DrawLines(currentSystem.w, Constant.LINE_DIRECTION_W);
@@ -150,18 +150,18 @@ namespace Startron
 
         private static void DrawEntities()
         {
-            DrawApi.DrawCharacter((short)15, DrawApi.GetArrow4(GameState.shipDirection), (int)GameState.midScreenX, (int)GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, DrawApi.GetArrow4(GameState.shipDirection), GameState.midScreenX, GameState.midScreenY);
         }
 
         private static void DrawUi()
         {
             System inSystem = GameState.systems[GameState.inSystem];
 
-            DrawApi.DrawBox(1, GameState.screenWidth - inSystem.name.Length - 7, 1, GameState.screenWidth - 1, 4);
+            DrawApi.DrawBox(Colour.BLUE, GameState.screenWidth - inSystem.name.Length - 7, 1, GameState.screenWidth - 1, 4);
             Constant.SYSTEM_CHARACTERS.TryGetValue(inSystem.type, out char systemChar);
             DrawApi.DrawRightText(systemChar + " " + inSystem.name, GameState.screenWidth - 4, 2);
 
-            DrawApi.DrawBox((short)6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
 
             if (GameState.systemAvailable)
             {
@@ -169,7 +169,7 @@ namespace Startron
             }
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
-            DrawApi.DrawButton(Text.GetText("pan"), (short)1, 18, GameState.screenHeight - 3);
+            DrawApi.DrawButton(Text.GetText("pan"), Colour.BLUE, 18, GameState.screenHeight - 3);
         }
     }
 }

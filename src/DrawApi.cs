@@ -26,8 +26,8 @@ namespace Startron
                 for (int y = 0; y < screenHeight; y++)
                 {
                     screen[x, y].Character = ' ';
-                    screen[x, y].FrontColour = 15;
-                    screen[x, y].BackColour = 0;
+                    screen[x, y].FrontColour = Colour.WHITE;
+                    screen[x, y].BackColour = Colour.BLACK;
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace Startron
             {
                 if (xStart + i < screenWidth)
                 {
-                    DrawCharacter((Int16)15, textChars[i], xStart + i, yStart);
+                    DrawCharacter(Colour.WHITE, textChars[i], xStart + i, yStart);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Startron
             {
                 if (xStart + i < screenWidth)
                 {
-                    DrawCharacter((Int16)15, textChars[i], xStart + i, yStart);
+                    DrawCharacter(Colour.WHITE, textChars[i], xStart + i, yStart);
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace Startron
 
             if (xStart + highlightIndex >= 0 && xStart + highlightIndex < screenWidth && yStart >= 0 && yStart < screenHeight)
             {
-                screen[xStart + highlightIndex, yStart].FrontColour = 4;
+                screen[xStart + highlightIndex, yStart].FrontColour = Constant.HIGHLIGHT;
             }
         }
 
@@ -423,15 +423,15 @@ namespace Startron
 
                     if (j2 < colourChangeRadius)
                     {
-                        colour = 15;
+                        colour = Colour.WHITE;
                     }
                     else if (j2 < colourChangeRadius2)
                     {
-                        colour = 5;
+                        colour = Colour.PURPLE;
                     }
                     else
                     {
-                        colour = 1;
+                        colour = Colour.BLUE;
                     }
 
                     for (int i = thisMasterAngle; i < 360 + thisMasterAngle; i += radius + j)
@@ -464,15 +464,15 @@ namespace Startron
 
                 if (j < colourChangeRadius)
                 {
-                    colour = 1;
+                    colour = Colour.BLUE;
                 }
                 else if (j < colourChangeRadius2)
                 {
-                    colour = 4;
+                    colour = Colour.RED;
                 }
                 else
                 {
-                    colour = 5;
+                    colour = Colour.PURPLE;
                 }
 
                 for (int i = thisMasterAngle; i < 360 + thisMasterAngle; i += radius + 1 - j)
@@ -506,17 +506,17 @@ namespace Startron
                 if (j < colourChangeRadius)
                 {
                     character = '░';
-                    colour = 1;
+                    colour = Colour.BLUE;
                 }
                 else if (j < colourChangeRadius2)
                 {
                     character = '▒';
-                    colour = 4;
+                    colour = Colour.RED;
                 }
                 else
                 {
                     character = '▓';
-                    colour = 5;
+                    colour = Colour.PURPLE;
                 }
                 if (j >= radius - 1)
                 {

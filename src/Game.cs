@@ -120,7 +120,7 @@ namespace Startron
             }
             if (GameState.playMusic)
             {
-                DrawApi.DrawCharacter(15, 0, '♫', GameState.screenWidth - 1, 0);
+                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, '♫', GameState.screenWidth - 1, 0);
             }
         }
 

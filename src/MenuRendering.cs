@@ -79,16 +79,16 @@ namespace Startron
                         switch (stars[x, y])
                         {
                             case 1:
-                                DrawApi.DrawCharacter((short)15, (short)0, '.', (int)starX, (int)starY);
+                                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, '.', (int)starX, (int)starY);
                                 break;
                             case 2:
-                                DrawApi.DrawCharacter((short)7, (short)0, '.', (int)starX, (int)starY);
+                                DrawApi.DrawCharacter(Colour.LIGHT_GREY, Colour.BLACK, '.', (int)starX, (int)starY);
                                 break;
                             case 3:
-                                DrawApi.DrawCharacter((short)8, (short)0, '.', x, y);
+                                DrawApi.DrawCharacter(Colour.DARK_GREY, Colour.BLACK, '.', x, y);
                                 break;
                             case 4:
-                                DrawApi.DrawCharacter((short)5, (short)0, '.', x, y);
+                                DrawApi.DrawCharacter(Colour.PURPLE, Colour.BLACK, '.', x, y);
                                 break;
                         }
                     }
@@ -98,21 +98,21 @@ namespace Startron
 
         private static void DrawMenu()
         {
-            DrawApi.DrawButton(Text.GetText("title"), (short)9, GameState.screenWidth - 17, 1, 3);
+            DrawApi.DrawButton(Text.GetText("title"), Colour.CYAN, GameState.screenWidth - 17, 1, 3);
             DrawApi.DrawText(Text.GetText("credits1"), 0, GameState.screenHeight - 1);
             DrawApi.DrawRightText(Text.GetText("credits2"), GameState.screenWidth - 1, GameState.screenHeight - 1);
 
-            DrawApi.DrawButton(Text.GetText("generate"), (short)6, 1, GameState.screenHeight - 10, 4, 0);
-            DrawApi.DrawButton(Text.GetText("play"), (short)(GameState.cosmosExists ? 6 : 8), GameState.midScreenX - 5, GameState.screenHeight - 10, 4, 0);
-            DrawApi.DrawButton(Text.GetText("quit"), (short)12, GameState.screenWidth - 15, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("generate"), Colour.GOLD, 1, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("play"), GameState.cosmosExists ? Colour.GOLD : Colour.DARK_GREY, GameState.midScreenX - 5, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("quit"), Colour.PINK, GameState.screenWidth - 15, GameState.screenHeight - 10, 4, 0);
 
             if (GameState.cosmosError)
             {
-                DrawApi.DrawButton(Text.GetText("missingFile"), (short)4, GameState.midScreenX - 16, GameState.screenHeight - 20, 4);
+                DrawApi.DrawButton(Text.GetText("missingFile"), Colour.RED, GameState.midScreenX - 16, GameState.screenHeight - 20, 4);
             }
             if (GameUtil.generationThread.Status == TaskStatus.Running)
             {
-                DrawApi.DrawButton(Text.GetText("generating"), (short)1, 1, 1, 4);
+                DrawApi.DrawButton(Text.GetText("generating"), Colour.BLUE, 1, 1, 4);
             }
         }
     }

@@ -100,9 +100,9 @@ namespace Startron
 
                     switch (entity.type)
                     {
-                        case Constant.ENT_MOON: DrawApi.DrawSphere(7, 8, entityX, entityY, Constant.MOON_RADIUS, entity.angle); break;
-                        case Constant.ENT_PLANET: DrawApi.DrawSphere(12, 4, entityX, entityY, Constant.PLANET_RADIUS, entity.angle); break;
-                        case Constant.ENT_GAS_GIANT: DrawApi.DrawSphere(10, 2, entityX, entityY, Constant.GAS_GIANT_RADIUS, entity.angle); DrawApi.DrawCircle(Colour.WHITE, Colour.BLACK, entityX, entityY, Constant.GAS_GIANT_RING_RADIUS, '≡', false); break;
+                        case Constant.ENT_MOON: DrawApi.DrawSphere(Colour.LIGHT_GREY, Colour.DARK_GREY, entityX, entityY, Constant.MOON_RADIUS, entity.angle); break;
+                        case Constant.ENT_PLANET: DrawApi.DrawSphere(Colour.PINK, Colour.RED, entityX, entityY, Constant.PLANET_RADIUS, entity.angle); break;
+                        case Constant.ENT_GAS_GIANT: DrawApi.DrawSphere(Colour.MINT, Colour.GREEN, entityX, entityY, Constant.GAS_GIANT_RADIUS, entity.angle); DrawApi.DrawCircle(Colour.WHITE, Colour.BLACK, entityX, entityY, Constant.GAS_GIANT_RING_RADIUS, '≡', false); break;
                         default:
                             Constant.ENTITY_CHARACTERS.TryGetValue(entity.type, out char entityCharacter);
                             DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, entityCharacter, entityX, entityY);
@@ -134,7 +134,7 @@ namespace Startron
                         stringLength = entity.name.Length;
                 }
 
-                DrawApi.DrawBox(6, GameState.screenWidth - 7 - stringLength, 1, GameState.screenWidth - 1, 2 + (system.entities.Length * 2));
+                DrawApi.DrawBox(Colour.GOLD, GameState.screenWidth - 7 - stringLength, 1, GameState.screenWidth - 1, 2 + (system.entities.Length * 2));
 
                 for (int i = 0; i < system.entities.Length; i++)
                 {
@@ -162,7 +162,7 @@ namespace Startron
             }
 
             // draw control box
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
 
             if (GameState.bodyAvailable)
             {
@@ -174,7 +174,7 @@ namespace Startron
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
             // draw selected entity box
-            DrawApi.DrawBox(1, 18, GameState.screenHeight - 4, 34, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.BLUE, 18, GameState.screenHeight - 4, 34, GameState.screenHeight);
 
             DrawApi.DrawText(Text.GetText("select"), 19, GameState.screenHeight - 3);
 
