@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Runtime.InteropServices.ComTypes;
 using Microsoft.Win32.SafeHandles;
 
 namespace Startron
@@ -9,7 +8,7 @@ namespace Startron
     class ConsoleUtil
     {
         /// <summary>
-        /// A {@link Coord} object describing the position of a character on screen
+        /// A <see cref="Coord"/> object describing the position of a character on screen
         /// </summary>
         public struct Coord
         {
@@ -17,7 +16,7 @@ namespace Startron
             public short Y;
 
             /// <summary>
-            /// Initialises a {@link Coord} object
+            /// Initialises a <see cref="Coord"/> object
             /// </summary>
             public Coord(short X, short Y)
             {
@@ -27,7 +26,7 @@ namespace Startron
         }
 
         /// <summary>
-        /// A {@link WriteRegion} object describing the bounds of a rectangular region on screen
+        /// A <see cref="WriteRegion"/> object describing the bounds of a rectangular region on screen
         /// </summary>
         public struct WriteRegion
         {
@@ -105,10 +104,10 @@ namespace Startron
         private const int SWP_NOACTIVATE = 0x0010;
 
         [DllImport("user32.dll")]
-        private static extern int DeleteMenu(IntPtr consoleHandle, int position, int flags);
+        private static extern int DeleteMenu(IntPtr menuHandle, int position, int flags);
 
         [DllImport("user32.dll")]
-        private static extern IntPtr GetSystemMenu(IntPtr consoleHandle, bool error);
+        private static extern IntPtr GetSystemMenu(IntPtr windowHandle, bool revert);
 
         [DllImport("kernel32.dll", ExactSpelling = true)]
         private static extern IntPtr GetConsoleWindow();

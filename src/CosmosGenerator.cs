@@ -52,26 +52,26 @@ namespace Startron
             int systemsToLink = systemIndex;
             for (int i = 0; i < systemsToLink; i++)
             {
-                System ls = systems[i];
-                if (ls.n < 0)
+                System system = systems[i];
+                if (system.n < 0)
                 {
-                    ls.n = AddSystem(ls.x, ls.y, Constant.NORTH);
-                    systems[ls.n].s = i;
+                    system.n = AddSystem(system.x, system.y, Constant.NORTH);
+                    systems[system.n].s = i;
                 }
-                if (ls.s < 0)
+                if (system.s < 0)
                 {
-                    ls.s = AddSystem(ls.x, ls.y, Constant.SOUTH);
-                    systems[ls.s].n = i;
+                    system.s = AddSystem(system.x, system.y, Constant.SOUTH);
+                    systems[system.s].n = i;
                 }
-                if (ls.e < 0)
+                if (system.e < 0)
                 {
-                    ls.e = AddSystem(ls.x, ls.y, Constant.EAST);
-                    systems[ls.e].w = i;
+                    system.e = AddSystem(system.x, system.y, Constant.EAST);
+                    systems[system.e].w = i;
                 }
-                if (ls.w < 0)
+                if (system.w < 0)
                 {
-                    ls.w = AddSystem(ls.x, ls.y, Constant.WEST);
-                    systems[ls.w].e = i;
+                    system.w = AddSystem(system.x, system.y, Constant.WEST);
+                    systems[system.w].e = i;
                 }
             }
         }
@@ -233,41 +233,41 @@ namespace Startron
                 int distance;
 
                 // decide what kind of entity
-                int ei = random.Next(Constant.RANDOM_ENTITY_STATION);
-                if (ei < Constant.RANDOM_ENTITY_ROCKS)
+                int randomEntity = random.Next(Constant.RANDOM_ENTITY_STATION);
+                if (randomEntity < Constant.RANDOM_ENTITY_ROCKS)
                 {
                     name = Text.GetText("rocks");
                     type = Constant.ENT_ROCKS;
                     distance = random.Next(Constant.MIN_ROCKS_DISTANCE, Constant.MAX_ROCKS_DISTANCE);
                 }
-                else if (ei < Constant.RANDOM_ENTITY_MATERIAL)
+                else if (randomEntity < Constant.RANDOM_ENTITY_MATERIAL)
                 {
                     name = Text.GetText("material");
                     type = Constant.ENT_MATERIAL;
                     distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
-                else if (ei < Constant.RANDOM_ENTITY_MOON)
+                else if (randomEntity < Constant.RANDOM_ENTITY_MOON)
                 {
                     smallBodyCount++;
                     name = system.name + " " + Text.GetText("minor") + " " + smallBodyCount;
                     type = Constant.ENT_MOON;
                     distance = random.Next(Constant.MIN_MOON_DISTANCE, Constant.MAX_MOON_DISTANCE);
                 }
-                else if (ei < Constant.RANDOM_ENTITY_PLANET)
+                else if (randomEntity < Constant.RANDOM_ENTITY_PLANET)
                 {
                     bodyCount++;
                     name = system.name + " " + bodyCount;
                     type = Constant.ENT_PLANET;
                     distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (ei < Constant.RANDOM_ENTITY_GAS_GIANT)
+                else if (randomEntity < Constant.RANDOM_ENTITY_GAS_GIANT)
                 {
                     bodyCount++;
                     name = system.name + " " + bodyCount;
                     type = Constant.ENT_GAS_GIANT;
                     distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (ei < Constant.RANDOM_ENTITY_SHIP)
+                else if (randomEntity < Constant.RANDOM_ENTITY_SHIP)
                 {
                     name = GenerateVesselName();
                     type = Constant.ENT_SHIP;
@@ -327,29 +327,29 @@ namespace Startron
         /// </summary>
         private static Entity[] SortEntitiesByAngle(Entity[] entities)
         {
-            int i2 = 0;
-            Entity[] entities2 = new Entity[entities.Length];
+            int sortedCount = 0;
+            Entity[] sortedEntities = new Entity[entities.Length];
             for (int k = 0; k < entities.Length; k++)
             {
                 int index = -1;
                 int angle = 360;
-                for (int i1 = 0; i1 < entities.Length; i1++)
+                for (int i = 0; i < entities.Length; i++)
                 {
-                    Entity e = entities[i1];
+                    Entity e = entities[i];
                     if (e != null && e.angle <= angle)
                     {
-                        index = i1;
+                        index = i;
                         angle = e.angle;
                     }
                 }
                 if (index > -1)
                 {
-                    entities2[i2] = entities[index];
+                    sortedEntities[sortedCount] = entities[index];
                     entities[index] = null;
-                    i2++;
+                    sortedCount++;
                 }
             }
-            return entities2;
+            return sortedEntities;
         }
 
         /// <summary>

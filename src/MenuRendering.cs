@@ -5,7 +5,7 @@ namespace Startron
 {
     internal class MenuRendering
     {
-        private static readonly int STAR_SURPRESSION = 200;
+        private static readonly int STAR_SUPPRESSION = 200;
 
         private static readonly byte[,] stars = new byte[GameState.screenWidth, GameState.screenHeight];
 
@@ -56,7 +56,7 @@ namespace Startron
                     {
                         randomStar++;
 
-                        float starX = x - STAR_SURPRESSION * GameState.menuStarsX / randomStar % GameState.screenWidth;
+                        float starX = x - STAR_SUPPRESSION * GameState.menuStarsX / randomStar % GameState.screenWidth;
                         float starY = y;
 
                         while (starX < 0)

@@ -20,28 +20,28 @@ namespace Startron
                 {
                     if (stars[x, y] > 0)
                     {
-                        int cX = x - GameState.systemPosX;
-                        int cY = y - GameState.systemPosY;
+                        int starX = x - GameState.systemPosX;
+                        int starY = y - GameState.systemPosY;
 
-                        while (cX < 0)
+                        while (starX < 0)
                         {
-                            cX += GameState.screenWidth;
+                            starX += GameState.screenWidth;
                         }
-                        while (cX >= GameState.screenWidth)
+                        while (starX >= GameState.screenWidth)
                         {
-                            cX -= GameState.screenWidth;
-                        }
-
-                        while (cY < 0)
-                        {
-                            cY += GameState.screenHeight;
-                        }
-                        while (cY >= GameState.screenHeight)
-                        {
-                            cY -= GameState.screenHeight;
+                            starX -= GameState.screenWidth;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', cX, cY);
+                        while (starY < 0)
+                        {
+                            starY += GameState.screenHeight;
+                        }
+                        while (starY >= GameState.screenHeight)
+                        {
+                            starY -= GameState.screenHeight;
+                        }
+
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', starX, starY);
                     }
                 }
             }
