@@ -363,7 +363,7 @@ namespace Startron
                 {
                     if (random.Next(25) == 0)
                     {
-                        entity.map[x, y] = 1;
+                        entity.map[x, y] = Constant.TIL_ROCK;
                     }
                 }
             }
@@ -384,7 +384,7 @@ namespace Startron
                 {
                     int x = (int)(Math.Sin(a * Constant.ANGLE_TO_RADIANS) * d);
                     int y = (int)(-Math.Cos(a * Constant.ANGLE_TO_RADIANS) * d * 0.5);
-                    entity.map[cx + x, cy + y] = 1;
+                    entity.map[cx + x, cy + y] = Constant.TIL_ROCK;
                 }
             }
 
@@ -396,12 +396,12 @@ namespace Startron
                 {
                     int x = (int)(Math.Sin(a * Constant.ANGLE_TO_RADIANS) * d);
                     int y = (int)(-Math.Cos(a * Constant.ANGLE_TO_RADIANS) * d * 0.5);
-                    entity.map[cx + x, cy + y] = 1;
+                    entity.map[cx + x, cy + y] = Constant.TIL_ROCK;
                 }
             }
 
             // mark centre
-            entity.map[cx, cy] = 1;
+            entity.map[cx, cy] = Constant.TIL_ROCK;
         }
 
         /// <summary>
@@ -419,7 +419,7 @@ namespace Startron
                 {
                     int x = (int)(Math.Sin(a * Constant.ANGLE_TO_RADIANS) * d);
                     int y = (int)(-Math.Cos(a * Constant.ANGLE_TO_RADIANS) * d * 0.5);
-                    entity.map[cx + x, cy + y] = 1;
+                    entity.map[cx + x, cy + y] = Constant.TIL_ROCK;
                 }
             }
 
@@ -431,12 +431,12 @@ namespace Startron
                 {
                     int x = (int)(Math.Sin(a * Constant.ANGLE_TO_RADIANS) * d);
                     int y = (int)(-Math.Cos(a * Constant.ANGLE_TO_RADIANS) * d * 0.5);
-                    entity.map[cx + x, cy + y] = 1;
+                    entity.map[cx + x, cy + y] = Constant.TIL_ROCK;
                 }
             }
 
             // mark centre
-            entity.map[cx, cy] = 1;
+            entity.map[cx, cy] = Constant.TIL_ROCK;
         }
 
         /// <summary>
@@ -451,7 +451,7 @@ namespace Startron
                 {
                     if (random.Next(3) == 0)
                     {
-                        entity.map[x, y] = 1;
+                        entity.map[x, y] = Constant.TIL_ROCK;
                     }
                 }
             }

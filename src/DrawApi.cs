@@ -537,7 +537,7 @@ namespace Startron
 
         public static void DrawTile(byte tile, int x, int y)
         {
-            if (tile == 1)
+            if (tile == Constant.TIL_ROCK)
             {
                 DrawCharacter('█', x, y);
             }
